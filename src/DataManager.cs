@@ -56,7 +56,7 @@ namespace LangTransRT
 
                 IRandomAccessStream stream = await target.OpenAsync(FileAccessMode.Read);
 
-                FileRandomAccessStream fstream = stream as FileRandomAccessStream;
+                using FileRandomAccessStream fstream = stream as FileRandomAccessStream;
 
                 DataReader reader = new DataReader(fstream);
                 reader.UnicodeEncoding = UnicodeEncoding.Utf8;
@@ -83,8 +83,6 @@ namespace LangTransRT
 
                     datas.Add(data);
                 }
-
-                fstream.Dispose();
             }
             catch
             {
