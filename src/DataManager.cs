@@ -12,7 +12,7 @@ namespace LangTransRT
     /// </summary>
     public static class DataManager
     {
-        public static async void SaveTo(ObservableCollection<RecentData> datas)
+        public static async Task SaveTo(ObservableCollection<RecentData> datas)
         {
             StorageFile target = await ApplicationData.Current.LocalFolder.CreateFileAsync("data.dat", CreationCollisionOption.ReplaceExisting);
             

@@ -22,7 +22,7 @@ namespace LangTransRT
                 Console.WriteLine($"{data.Source}: {converter.Convert(data.SourceIndex, null, null, null)} -> {converter.Convert(data.TargetIndex, null, null, null)}");
 
             if (await MessageBox.ShowAsync("Save the recent list?", "LangTransRT", MessageBoxButton.Yes | MessageBoxButton.No | MessageBoxButton.Cancel) == MessageBoxResult.Yes)
-                DataManager.SaveTo(datas);
+                await DataManager.SaveTo(datas);
         }
     }
 }

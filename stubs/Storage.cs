@@ -99,7 +99,7 @@ namespace Windows.Storage.Streams
             return Task.CompletedTask;
         }
 
-        // Like the real reads, these throw when too few bytes are loaded; ReadBytes alone would not.
+        // These throw, like the real reads, when too few bytes are loaded.
         public int ReadInt32() => loaded.ReadInt32();
         public uint ReadUInt32() => loaded.ReadUInt32();
         public string ReadString(uint length) => length <= loaded.BaseStream.Length - loaded.BaseStream.Position

@@ -54,7 +54,7 @@ namespace LangTransRT
             Assert.False(await DataManager.LoadFrom(loaded));
 
             ObservableCollection<RecentData> saved = [new() { Source = "héllo", SourceIndex = 1, TargetIndex = 2 }, new() { Source = "Hi", TargetIndex = 3 }];
-            DataManager.SaveTo(saved);
+            await DataManager.SaveTo(saved);
             var bytes = File.ReadAllBytes(file);
             Assert.Equal(new byte[] { 2, 0, 0, 0, 6, 0, 0, 0 }, bytes[..8]);
             Assert.True(await DataManager.LoadFrom(loaded));
@@ -64,8 +64,10 @@ namespace LangTransRT
             File.WriteAllBytes(file, bytes[..27]);
             Assert.False(await DataManager.LoadFrom(loaded));
             Assert.Equal(4, loaded.Count);
-            DataManager.SaveTo(saved);
+            await DataManager.SaveTo(saved);
             Assert.Equal(bytes, File.ReadAllBytes(file));
+            using (File.OpenRead(file))
+                await Assert.ThrowsAsync<IOException>(() => DataManager.SaveTo(saved));
         }
 
         [Fact]
