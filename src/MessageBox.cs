@@ -12,28 +12,23 @@ namespace LangTransRT
         /// </summary>
         public static async Task<MessageBoxResult> ShowAsync(string messageBoxText, string caption, MessageBoxButton button)
         {
-            UICommandInvokedHandler commandOk = null;
-            UICommandInvokedHandler commandYes = null;
-            UICommandInvokedHandler commandNo = null;
-            UICommandInvokedHandler commandCancel = null;
-
             // Stays None if the dialog closes without any command handler running.
             MessageBoxResult result = MessageBoxResult.None;
 
             MessageDialog dialog = new MessageDialog(messageBoxText, caption);
 
             if (button.HasFlag(MessageBoxButton.OK))
-                dialog.Commands.Add(new UICommand("OK", commandOk = (cmd) => { result = MessageBoxResult.OK; }));
+                dialog.Commands.Add(new UICommand("OK", (cmd) => { result = MessageBoxResult.OK; }));
 
             if (button.HasFlag(MessageBoxButton.Yes))
-                dialog.Commands.Add(new UICommand("Yes", commandYes = (cmd) => { result = MessageBoxResult.Yes; }));
+                dialog.Commands.Add(new UICommand("Yes", (cmd) => { result = MessageBoxResult.Yes; }));
 
             if (button.HasFlag(MessageBoxButton.No))
-                dialog.Commands.Add(new UICommand("No", commandNo = (cmd) => { result = MessageBoxResult.No; }));
+                dialog.Commands.Add(new UICommand("No", (cmd) => { result = MessageBoxResult.No; }));
 
             if (button.HasFlag(MessageBoxButton.Cancel))
             {
-                dialog.Commands.Add(new UICommand("Cancel", commandCancel = (cmd) => { result = MessageBoxResult.Cancel; }));
+                dialog.Commands.Add(new UICommand("Cancel", (cmd) => { result = MessageBoxResult.Cancel; }));
                 // Cancel is always the last command added, so Escape maps to it.
                 dialog.CancelCommandIndex = (uint)dialog.Commands.Count - 1;
             }
